@@ -60,38 +60,38 @@ namespace fixmessageviewer
 			// 
 			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 				this.menuItemFile,
-				this.menuItemFixVersion,
 				this.menuItemHelp});
 			// 
 			// menuItemFile
 			// 
 			this.menuItemFile.Index = 0;
 			this.menuItemFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+				this.menuItemFixVersion,
 				this.menuItemExport,
 				this.menuItemExit});
 			this.menuItemFile.Text = "&File";
 			// 
 			// menuItemExport
 			// 
-			this.menuItemExport.Index = 0;
+			this.menuItemExport.Index = 1;
 			this.menuItemExport.Text = "Export as CSV";
 			this.menuItemExport.Click += new System.EventHandler(this.menuItemExport_Click);
 			// 
 			// menuItemExit
 			// 
-			this.menuItemExit.Index = 1;
+			this.menuItemExit.Index = 2;
 			this.menuItemExit.Text = "Exit";
 			this.menuItemExit.Click += new System.EventHandler(this.menuItemExit_Click);
 			// 
 			// menuItemFixVersion
 			// 
-			this.menuItemFixVersion.Index = 1;
-			this.menuItemFixVersion.Text = "Fix &Version";
+			this.menuItemFixVersion.Index = 0;
+			this.menuItemFixVersion.Text = "Fix &Version...";
 			this.menuItemFixVersion.Click += new System.EventHandler(this.menuItemFixVersion_Click);
 			// 
 			// menuItemHelp
 			// 
-			this.menuItemHelp.Index = 2;
+			this.menuItemHelp.Index = 1;
 			this.menuItemHelp.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 				this.menuItemInfo});
 			this.menuItemHelp.Text = "&Help";
