@@ -192,10 +192,10 @@ namespace fixmessageviewer
 				this.fixTable = fixMessage.GetDatatable().FixTable;
 				this.dataGridFix.DataSource = this.fixTable;
 			}
-			// processfixmessage leaves its split array null when the message holds no SOH.
-			catch (NullReferenceException)
+			// processfixmessage refuses a message that holds no SOH.
+			catch (ArgumentException exp)
 			{
-				MessageBox.Show ("The message holds no SOH delimiter.", "Error");
+				MessageBox.Show (exp.Message, "Error");
 			}
 			catch (FormatException)
 			{

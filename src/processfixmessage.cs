@@ -53,12 +53,13 @@ namespace fixmessageviewer
 			splitFixString = null;
 			Console.WriteLine
 						("The delimiters are -{0}-", delimiter_c);
-			// Only the last Split counts; its limit is the index of the last SOH. Without any SOH
-			// the loop never runs and splitFixString stays null.
-			for(int i=1; i <= fixString.LastIndexOf("\x0001"); i++)
-			{
-				splitFixString = tobeSplitted.Split (delim, i);
-			}
+			if(fixString.IndexOf (delimiter1) < 0)
+				throw new ArgumentException ("The message holds no SOH delimiter.");
+			// Each field is split at its first '=' only, since a value may itself hold '='.
+			System.Collections.ArrayList parts = new System.Collections.ArrayList ();
+			foreach(string field in tobeSplitted.Split (delimiter1))
+				parts.AddRange (field.Split (delim, 2));
+			splitFixString = (string[]) parts.ToArray (typeof (string));
 		}
 		/// <summary>
 		/// reads the splitted fix string above and puts it into the Dataset of this class. This also could be passed on for example to a textfile.

@@ -12,8 +12,8 @@ using Xunit;
 
 public class ViewerTests
 {
-	const string Order = "8=FIX.4.2\u000135=D\u000154=1\u0001";
-	static readonly string[] OrderRows = { "8;BeginString;FIX.4.2", "35;MsgType;D [ORDER_SINGLE]", "54;Side;1 [BUY]" };
+	const string Order = "8=FIX.4.2\u000135=D\u000158=x=1\u000154=1\u0001";
+	static readonly string[] OrderRows = { "8;BeginString;FIX.4.2", "35;MsgType;D [ORDER_SINGLE]", "58;Text;x=1", "54;Side;1 [BUY]" };
 	readonly List<string> shown = new List<string>();
 
 	[Fact]
@@ -39,6 +39,7 @@ public class ViewerTests
 			Assert.Null(Get<DataGrid>(form, "dataGridFix").DataSource);
 			Assert.True(form.Visible);
 		}
+		Assert.Throws<ArgumentException>(() => new processfixmessage("8=FIX.4.2", null, null));
 	}
 
 	[Fact]
