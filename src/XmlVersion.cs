@@ -181,6 +181,9 @@ namespace fixmessageviewer
 			if(xmlFile == null)
 				return;
 					
+			// A reader from an earlier Browse is no longer needed.
+			if(browsexmlReader != null)
+				browsexmlReader.Close ();
 			try
 			{
 				browsexmlReader = new XmlTextReader(xmlFile);
@@ -193,6 +196,8 @@ namespace fixmessageviewer
 			catch (System.Xml.XmlException exp)
 			{
 				MessageBox.Show ("Invalid Xml-File", "Error");
+				browsexmlReader.Close ();
+				browsexmlReader = null;
 
 			}
 
@@ -243,6 +248,13 @@ namespace fixmessageviewer
 			}
 			else
 			{
+				// A typed path is read in place of any file browsed before.
+				if(radioButtonPath.Checked && Path.Text != xmlFile)
+				{
+					xmlFile = Path.Text;
+					browsexmlReader = new XmlTextReader(xmlFile);
+					browsexmlReader.XmlResolver = null;
+				}
 				// A reader from an earlier Browse is used only while the path option is checked.
 				if(browsexmlReader !=null && true == radioButtonPath.Checked)
 					xmlReader = browsexmlReader;

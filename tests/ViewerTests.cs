@@ -53,6 +53,10 @@ public class ViewerTests
 		FieldContainer fix41 = Choose(Pick("radioButton41Xml"), "FIX 4.1");
 		Assert.Equal("Side", fix41.GetFieldListEntry(54).name_f);
 		Assert.Null(fix41.GetFieldListEntry(54).GetEnumListEntry("1"));
+		string typed = Path.Combine(Path.GetTempPath(), "typed.xml");
+		File.WriteAllText(typed, "<fix><fields><field number=\"54\" name=\"MySide\"/></fields></fix>");
+		FieldContainer own = Choose(f => { Get<TextBox>(f, "Path").Text = typed; Pick("radioButtonPath")(f); }, typed);
+		Assert.Equal("MySide", own.GetFieldListEntry(54).name_f);
 	}
 
 	[Fact]
