@@ -11,8 +11,8 @@ namespace fixmessageviewer
 		{
 		}
 		/// <summary>
-		/// Writes one line per row with values joined by ';' and no header. Errors come back as the
-		/// returned message, not as an exception.
+		/// Writes one line per row with values joined by ';' and no header. Errors and a cancelled
+		/// dialog come back as the returned message, not as an exception.
 		/// </summary>
 		public static string SaveAsCSVExport(DataTable table)
 		{
@@ -39,10 +39,14 @@ namespace fixmessageviewer
 	
 						foreach(Object o in row.ItemArray)
 						{
+							// A value holding ';', a quote or a line break is quoted, its quotes doubled.
+							string sValue = o.ToString ();
+							if(sValue.IndexOfAny (new char[] {';', '"', '\r', '\n'}) >= 0)
+								sValue = "\"" + sValue.Replace ("\"", "\"\"") + "\"";
 							if(nCols==0)
-								sLine = o.ToString ();
+								sLine = sValue;
 							else
-								sLine = sLine+";"+o.ToString ();
+								sLine = sLine+";"+sValue;
 							nCols = ++nCols;
 						}
 						writer.WriteLine (sLine);
@@ -56,6 +60,8 @@ namespace fixmessageviewer
 					
 					
 				}
+				else
+					return "Export to CSV cancelled";
 				return "Export to CSV sucessfully";
 				}
 				catch (Exception exp)
