@@ -28,7 +28,7 @@ namespace fixmessageviewer
 		private System.Windows.Forms.TextBox Path;
 		private System.Windows.Forms.RadioButton radioButtonPath;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private System.Windows.Forms.Button buttonCanel;
+		private System.Windows.Forms.Button buttonCancel;
 		
 		public XmlVersion()
 		{
@@ -57,7 +57,7 @@ namespace fixmessageviewer
 			this.Path = new System.Windows.Forms.TextBox();
 			this.radioButtonPath = new System.Windows.Forms.RadioButton();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.buttonCanel = new System.Windows.Forms.Button();
+			this.buttonCancel = new System.Windows.Forms.Button();
 			this.groupBox1.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -134,26 +134,26 @@ namespace fixmessageviewer
 			this.groupBox1.TabStop = false;
 			this.groupBox1.Text = "Fix Version";
 			// 
-			// buttonCanel
+			// buttonCancel
 			// 
-			this.buttonCanel.Location = new System.Drawing.Point(112, 216);
-			this.buttonCanel.Name = "buttonCanel";
-			this.buttonCanel.Size = new System.Drawing.Size(88, 24);
-			this.buttonCanel.TabIndex = 13;
-			this.buttonCanel.Text = "Cancel";
-			this.buttonCanel.Click += new System.EventHandler(this.buttonCanel_Click);
+			this.buttonCancel.Location = new System.Drawing.Point(112, 216);
+			this.buttonCancel.Name = "buttonCancel";
+			this.buttonCancel.Size = new System.Drawing.Size(88, 24);
+			this.buttonCancel.TabIndex = 13;
+			this.buttonCancel.Text = "Cancel";
+			this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
 			// 
 			// XmlVersion
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(306, 255);
-			this.Controls.Add(this.buttonCanel);
+			this.Controls.Add(this.buttonCancel);
 			this.Controls.Add(this.groupBox1);
 			this.Controls.Add(this.Apply);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.Name = "XmlVersion";
 			this.Text = "Fix Version";
-			this.Load += new System.EventHandler(this.XmlProperties_Load);
+			this.Load += new System.EventHandler(this.XmlVersion_Load);
 			this.groupBox1.ResumeLayout(false);
 			this.ResumeLayout(false);
 
@@ -268,7 +268,7 @@ namespace fixmessageviewer
 		/// <summary>
 		/// Default is Fix44
 		/// </summary>
-		public void DefaultRadioButtom ()
+		public void DefaultRadioButton ()
 		{
 			
 				this.radioButton44Xml.Select ();
@@ -296,9 +296,9 @@ namespace fixmessageviewer
 		/// <summary>
 		/// FIX 4.4 is preselected each time the form loads.
 		/// </summary>
-		private void XmlProperties_Load(object sender, System.EventArgs e)
+		private void XmlVersion_Load(object sender, System.EventArgs e)
 		{
-			DefaultRadioButtom ();
+			DefaultRadioButton ();
 		}
 
 		private void Path_TextChanged(object sender, System.EventArgs e)
@@ -332,7 +332,7 @@ namespace fixmessageviewer
 				return null;
 		}
 
-		private void buttonCanel_Click(object sender, System.EventArgs e)
+		private void buttonCancel_Click(object sender, System.EventArgs e)
 		{
 			this.Close ();
 		}

@@ -7,7 +7,7 @@ namespace fixmessageviewer
 {
 	/// <summary>
 	/// processfixmessage parsed a String of a Fix Message into an Array of strings.
-	/// parsedFixString[i] contains a FixTag; parsedFixString[i+1] the Value.
+	/// splitFixString[i] contains a FixTag; splitFixString[i+1] the Value.
 	/// 
 	/// </summary>
 	public class processfixmessage
@@ -80,14 +80,14 @@ namespace fixmessageviewer
 				// A tag that is not a number makes Convert.ToInt32 throw.
 				newRow.Field = Convert.ToInt32 (splitFixString[i]);
 				//reading from xml-FileField
-				FieldListEntry FieldList = field_c.GetFieldListEntry(newRow.Field);
-				string fieldDescription = FieldList.name_f;
+				FieldListEntry fieldEntry = field_c.GetFieldListEntry(newRow.Field);
+				string fieldDescription = fieldEntry.name_f;
 				newRow.Description= fieldDescription;
 				newRow.Value= Convert.ToString(splitFixString[i +1]);
-				EnumListEntry EnumList = FieldList.GetEnumListEntry (newRow.Value);
-				if(EnumList != null)
+				EnumListEntry enumEntry = fieldEntry.GetEnumListEntry (newRow.Value);
+				if(enumEntry != null)
 				{
-					string enumDescription = EnumList.description_e;
+					string enumDescription = enumEntry.description_e;
 					// Known enum values carry their meaning in brackets, e.g. "1 [description]".
 					newRow.Value = Convert.ToString(splitFixString[i +1]) + " [" + enumDescription + "]";
 				}
