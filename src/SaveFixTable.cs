@@ -27,10 +27,8 @@ namespace fixmessageviewer
 				
 				if((DialogResult.OK==saveFileDialog.ShowDialog())&& (saveFileDialog.FileName.Length > 0))
 				{
-					string filePath = saveFileDialog.FileName; 
 
 					writer = new StreamWriter(saveFileDialog.FileName, false);
-					int nRows = 0;
 					int nCols = 0;
 					foreach (DataRow row in table.Rows) 
 					{
@@ -47,12 +45,11 @@ namespace fixmessageviewer
 								sLine = sValue;
 							else
 								sLine = sLine+";"+sValue;
-							nCols = ++nCols;
+							nCols++;
 						}
 						writer.WriteLine (sLine);
 						// Keeps the window responsive during a long export.
 						Application.DoEvents();
-						nRows =++nRows;
 						writer.Flush ();
 
 					}

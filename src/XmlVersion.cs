@@ -176,7 +176,7 @@ namespace fixmessageviewer
 			dlg.RestoreDirectory = true;
 			// A cancelled dialog leaves xmlFile at any earlier choice.
 			if(dlg.ShowDialog() == DialogResult.OK)
-				xmlFile = dlg.FileName.ToString ();
+				xmlFile = dlg.FileName;
 
 			if(xmlFile == null)
 				return;
@@ -193,7 +193,7 @@ namespace fixmessageviewer
 				browsexmlReader.Read ();
 			}
 				// Handle error
-			catch (System.Xml.XmlException exp)
+			catch (System.Xml.XmlException)
 			{
 				MessageBox.Show ("Invalid Xml-File", "Error");
 				browsexmlReader.Close ();
@@ -212,21 +212,18 @@ namespace fixmessageviewer
 			{
 				// Names must match the embedded resource names exactly, including namespace and
 				// folder.
-				file = "fixmessageviewer.XmlFiles.FIX41.xml";
-				ReadRadioXmlFile (file);
+				ReadRadioXmlFile ("fixmessageviewer.XmlFiles.FIX41.xml");
 
 			}
 
 			else if (radioButton42Xml.Checked)
 			{
-				file = "fixmessageviewer.XmlFiles.FIX42.xml";
-				ReadRadioXmlFile (file);
+				ReadRadioXmlFile ("fixmessageviewer.XmlFiles.FIX42.xml");
 
 			}
 			else if (radioButton44Xml.Checked)
 			{
-				file = "fixmessageviewer.XmlFiles.FIX44.xml";
-					ReadRadioXmlFile (file);
+				ReadRadioXmlFile ("fixmessageviewer.XmlFiles.FIX44.xml");
 
 			}
 			
@@ -273,7 +270,6 @@ namespace fixmessageviewer
 			
 				this.radioButton44Xml.Select ();
 		}
-		string file;
 		private void ReadRadioXmlFile (string file)
 		{
 			System.Reflection.Assembly myAssembly = this.GetType ().Assembly;

@@ -48,7 +48,6 @@ namespace fixmessageviewer
 			char delimiter1 = Convert.ToChar (1); // SOH
 			string delimiter_c = delimiter1 + "=";
 			char[] delim = delimiter_c.ToCharArray ();
-			string tobeSplitted = fixString;
 
 			splitFixString = null;
 			Console.WriteLine
@@ -57,7 +56,7 @@ namespace fixmessageviewer
 				throw new ArgumentException ("The message holds no SOH delimiter.");
 			// Each field is split at its first '=' only, since a value may itself hold '='.
 			System.Collections.ArrayList parts = new System.Collections.ArrayList ();
-			foreach(string field in tobeSplitted.Split (delimiter1))
+			foreach(string field in fixString.Split (delimiter1))
 				parts.AddRange (field.Split (delim, 2));
 			splitFixString = (string[]) parts.ToArray (typeof (string));
 		}
@@ -71,7 +70,6 @@ namespace fixmessageviewer
 		public void ReadAndShowSplitFixString (string[] splitFixString, System.Xml.XmlTextReader xmlReader)
 		{
 			ds= new System.FIXDataset();
-			int count = splitFixString.Length;
 			// Steps through pairs. A trailing SOH leaves an empty last element, which this bound
 			// skips: "8=FIX.4.2<SOH>9=12<SOH>" gives five elements and rows for tags 8 and 9.
 			for (int i=0; i < splitFixString.Length-1; i+=2)
@@ -81,17 +79,15 @@ namespace fixmessageviewer
 				newRow.Field = Convert.ToInt32 (splitFixString[i]);
 				//reading from xml-FileField
 				FieldListEntry fieldEntry = field_c.GetFieldListEntry(newRow.Field);
-				string fieldDescription = fieldEntry.name_f;
-				newRow.Description= fieldDescription;
-				newRow.Value= Convert.ToString(splitFixString[i +1]);
+				newRow.Description= fieldEntry.name_f;
+				newRow.Value= splitFixString[i +1];
 				EnumListEntry enumEntry = fieldEntry.GetEnumListEntry (newRow.Value);
 				if(enumEntry != null)
 				{
-					string enumDescription = enumEntry.description_e;
 					// Known enum values carry their meaning in brackets, e.g. "1 [description]".
-					newRow.Value = Convert.ToString(splitFixString[i +1]) + " [" + enumDescription + "]";
+					newRow.Value = splitFixString[i +1] + " [" + enumEntry.description_e + "]";
 				}
-				else newRow.Value = Convert.ToString(splitFixString[i + 1]);
+				else newRow.Value = splitFixString[i + 1];
 				
 				ds.FixTable.Rows.Add(newRow);
 			}
